@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class BtnAtk1 : UnityEngine.MonoBehaviour
+{
+    [NonSerialized]
+    public static int atck;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class HlthBarScr : UnityEngine.MonoBehaviour
+{
+    [NonSerialized]
+    public static int tempdamage;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class SurvivorScr : UnityEngine.MonoBehaviour
+{
+    [NonSerialized]
+    public static float sicktimer;
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class UnlcksScr : UnityEngine.MonoBehaviour
+{
+    [NonSerialized]
+    public static int unlckid;
+
+    [NonSerialized]
+    public static float timer;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class btnretry : UnityEngine.MonoBehaviour
+{
+    [NonSerialized]
+    public static bool doretry;
+}
