@@ -152,4 +152,33 @@ public class PlayerTests : SceneTest
         Assert.Equal(73, GameInit.Health);
         Assert.False(control.enabled || control.moveJoystick.enabled || control.rotateJoystick.enabled);
     }
+
+    [Fact]
+    public void GrenadeExplodesAtTheContactFacingItsNormalSmokesAndIsDroppedThenDestroyed()
+    {
+        var grenade = Make("Grenade", 1, 3, 2);
+        var script = Add<GrenadeScr>(grenade);
+        (script.explPrefab, script.smokePrefab) = (Prefab("blast").transform, Prefab("smoke").transform);
+        var wall = Make("Wall", 4, 0, 5);
+        grenade.SendMessage("OnCollisionEnter", new Collision { gameObject = wall, contacts = new[] { new ContactPoint { point = wall.transform.position, normal = new Vector3(1, 0, 0) } } });
+        var blast = GameObject.Find("blast").transform;
+        Assert.Equal(new Vector3(4, 0, 5), blast.position);
+        Near(1, blast.up.x);
+        Assert.Equal(new Vector3(1, 3, 2), GameObject.Find("smoke").transform.position);
+        Assert.Equal(-90, grenade.transform.position.y);
+        Run(240);
+        Assert.NotNull(GameObject.Find("Grenade"));
+        Run(20);
+        Assert.Null(GameObject.Find("Grenade"));
+    }
+
+    [Fact]
+    public void DeadCameraTurnsAndRisesWithTime()
+    {
+        var camera = Make("DeadCam");
+        Add<DeadCamScr>(camera);
+        Run(50);
+        Near(5, camera.transform.position.y);
+        Near(30, camera.transform.localEulerAngles.y);
+    }
 }
