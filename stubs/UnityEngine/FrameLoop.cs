@@ -52,7 +52,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Scripts() => GameObject.scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static bool Running(MonoBehaviour script) => script.enabled && script.gameObject.active && script.gameObject.components.Contains(script);
+        static bool Running(MonoBehaviour script) => script.enabled && script.gameObject.active;
 
         /// <summary>Looks the method up by name on the script's own class first, public or private.</summary>
         internal static void Call(Component script, string name, params object[] args)

@@ -45,10 +45,6 @@ namespace UnityEngine
         /// <summary>Per object; Find and the tag searches see active objects only.</summary>
         public bool active = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
