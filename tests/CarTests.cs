@@ -74,7 +74,8 @@ public class CarTests : SceneTest
         var car = ParkedCarScript(null, null);
         (CamSrc.carbtn, car.accelerationSpeed) = (pedal, acceleration);
         car.getMoveSpeed();
-        Assert.Equal((acceleration, after), (car.speed, car.accelerationSpeed), (a, b) => Mathf.Abs(a.Item1 - b.Item1) < 1e-4f && Mathf.Abs(a.Item2 - b.Item2) < 1e-4f);
+        Assert.Equal(acceleration, car.speed);
+        Assert.Equal(after, car.accelerationSpeed, 0.0001f);
     }
 
     [Fact]
