@@ -25,10 +25,8 @@ while ((line = Console.ReadLine()) != null)
     var input = Array.ConvertAll(line.Split(' ', StringSplitOptions.RemoveEmptyEntries), float.Parse);
     if (input.Length < 8)
         continue;
-    control.moveJoystick.position = new Vector2(input[1], input[2]);
-    control.moveJoystick.tapCount = input[1] != 0 || input[2] != 0 ? 1 : 0;
-    control.rotateJoystick.position = new Vector2(input[3], input[4]);
-    control.rotateJoystick.tapCount = input[3] != 0 || input[4] != 0 ? 1 : 0;
+    Scene.Hold(control.moveJoystick, input[1], input[2]);
+    Scene.Hold(control.rotateJoystick, input[3], input[4]);
     if (input[5] == 1)
         BtnAtk1.atck = 1;
     CamSrc.carbtn = (int)input[6];

@@ -77,6 +77,13 @@ public static class Scene
 
     static AudioClip Clip() => new AudioClip { length = 0.5f };
 
+    /// <summary>Holds a stick at (x, y) as a touch would; it counts as touched while either is not 0.</summary>
+    public static void Hold(Joystick stick, float x, float y)
+    {
+        stick.position = new Vector2(x, y);
+        stick.tapCount = x != 0 || y != 0 ? 1 : 0;
+    }
+
     /// <summary>The HUD text that shows kills, score and survivors.</summary>
     public static GUIText Hud()
     {

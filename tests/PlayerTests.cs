@@ -8,16 +8,12 @@ public class PlayerTests : SceneTest
 
     public PlayerTests() => control = Player(MainCamera().transform);
 
-    void Aim(float x, float y)
-    {
-        control.rotateJoystick.position = new Vector2(x, y);
-        control.rotateJoystick.tapCount = x != 0 || y != 0 ? 1 : 0;
-    }
+    void Aim(float x, float y) => Hold(control.rotateJoystick, x, y);
 
     [Fact]
     public void LeftStickWalksRelativeToTheCameraAtFullSpeedFacingTheWay()
     {
-        control.moveJoystick.position = new Vector2(0, -0.3f);
+        Hold(control.moveJoystick, 0, -0.3f);
         Run(1);
         var from = control.transform.position;
         Run(10);

@@ -101,7 +101,7 @@ namespace UnityEngine
                 copy.gameObject = clone;
                 clone.components.Add(copy);
             }
-            foreach (var child in transform.children.ToArray())
+            foreach (var child in transform.children)
                 child.gameObject.Clone(clone.transform);
             return clone;
         }
