@@ -59,11 +59,11 @@ public class CarScript : MonoBehaviour {
             CamSrc.refrsh=1;
             
             float Tq;
-            Tq=transform.rotation.y-0.3f;
-            Quaternion A_Q;
-            A_Q=player.transform.rotation;
+            Tq=transform.eulerAngles.y-0.3f;
+            Vector3 A_Q;
+            A_Q=player.transform.eulerAngles;
             A_Q.y=Tq;
-            player.transform.rotation=A_Q; 
+            player.transform.eulerAngles=A_Q; 
             
         }
 
@@ -110,7 +110,7 @@ public class CarScript : MonoBehaviour {
 		speed = accelerationSpeed ;
 		if ((CamSrc.carbtn==1)&&(!(speed>=maxSpeed))) accelerationSpeed+=0.02f*1.4f;
 		
-		if ((CamSrc.carbtn==0)&&(!(speed<=0))&&(!(accelerationSpeed<=0))&&(CamSrc.carbtn==2))
+		if ((CamSrc.carbtn==0)&&(!(speed<=0))&&(!(accelerationSpeed<=0)))
 		     {
 				 accelerationSpeed-=0.114f;
 				 if(!(accelerationSpeed>=0.114f))accelerationSpeed=0;
@@ -118,7 +118,7 @@ public class CarScript : MonoBehaviour {
 		
 		if ((CamSrc.carbtn==2)&&(!(speed<=minSpeed))) accelerationSpeed-=0.018f;
 		
-		if ((CamSrc.carbtn==0)&&(!(speed>=0))&&(!(accelerationSpeed>=0))&&(CamSrc.carbtn==2))
+		if ((CamSrc.carbtn==0)&&(!(speed>=0))&&(!(accelerationSpeed>=0)))
 		     {
 				 accelerationSpeed+=0.01f*1.4f;
 				 if(!(accelerationSpeed<=0.01f*1.4f))accelerationSpeed=0;

@@ -84,12 +84,11 @@ public class CarScript2 : MonoBehaviour
 			gameObject.tag = "CarTag";
 			player.gameObject.SetActiveRecursively(true);
 			player.transform.localPosition = transform.Find("PlCarExit").transform.position;
-			// This copies the quaternion's y component, not an angle in degrees. The player's x, z
-			// and w rotation components are kept.
-			var y = transform.Find("PlCarExit").transform.rotation.y;
-			var rotation = player.transform.rotation;
+			// The player takes the exit's heading and keeps its x and z angles.
+			var y = transform.Find("PlCarExit").transform.eulerAngles.y;
+			var rotation = player.transform.eulerAngles;
 			rotation.y = y;
-			player.transform.rotation = rotation;
+			player.transform.eulerAngles = rotation;
 			CamSrc.refrsh = 1;
 			// Clear the driving inputs so no button state carries over into walking or the next
 			// car.
@@ -185,7 +184,7 @@ public class CarScript2 : MonoBehaviour
 			}
 			if (CamSrc.carbtn == 2)
 			{
-				if (currentSpeed < maxReverseSpeed)
+				if (currentSpeed < -maxReverseSpeed)
 				{
 					gas = (-1.5f * speed) * Time.deltaTime;
 					FLWheel.motorTorque = gas;

@@ -56,10 +56,12 @@ public class CarScript3 : MonoBehaviour
 			PlayerCamera.SetActiveRecursively(true);
 			CarCamera.SetActiveRecursively(false);
 			CamSrc.refrsh = 1;
-			var y = transform.rotation.y - 0.3f;
-			var rotation = player.transform.rotation;
+			// Let go of the inputs, so the empty car no longer drives or steers.
+			forward = back = steer = 0;
+			var y = transform.eulerAngles.y - 0.3f;
+			var rotation = player.transform.eulerAngles;
 			rotation.y = y;
-			player.transform.rotation = rotation;
+			player.transform.eulerAngles = rotation;
 		}
 
 		if (inCar)
@@ -101,7 +103,7 @@ public class CarScript3 : MonoBehaviour
 				steer = 0;
 			}
 
-			audio.pitch = 0.5f + (forward / motor_max) * 2;
+			audio.pitch = 0.5f + (forward / (float) motor_max) * 2;
 			Debug.Log(rigidbody.velocity.magnitude);
 		}
 

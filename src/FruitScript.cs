@@ -10,7 +10,7 @@ public class FruitScript : UnityEngine.MonoBehaviour
 
     public UnityEngine.GameObject particle;
 
-    public override void Start()
+    public virtual void Start()
     {
         // Each fruit adds itself to the total in Start. The gate opens once fruitsGot reaches this
         // count.
@@ -18,7 +18,7 @@ public class FruitScript : UnityEngine.MonoBehaviour
         this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         this.transform.Rotate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * 100);
         var distance = UnityEngine.Vector3.Distance(this.player.transform.position, this.transform.position);
@@ -31,7 +31,7 @@ public class FruitScript : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -14,13 +14,13 @@ public class FruitsCount : UnityEngine.MonoBehaviour
 
     public UnityEngine.AudioClip exsndplay;
 
-    public override void Start()
+    public virtual void Start()
     {
         FruitsCount.unlockGate = 0;
         FruitsCount.fruitsGot = 0;
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         // unlockGate makes this run once. With no fruits, both counts are 0, so the gate unlocks
         // at once.
@@ -35,7 +35,7 @@ public class FruitsCount : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -7,7 +7,7 @@ public class GUITextFix : UnityEngine.MonoBehaviour
 
     private float screenHeight;
 
-    public override void Start()
+    public virtual void Start()
     {
         this.screenHeight = UnityEngine.Screen.height;
         // 640 is the reference height. For example, a 1280-pixel screen gives ratio 2, turning
@@ -26,7 +26,7 @@ public class GUITextFix : UnityEngine.MonoBehaviour
         UnityEngine.Object.Destroy(this);
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -8,7 +8,7 @@ public class GUITextureFix : UnityEngine.MonoBehaviour
 
     private float screenHeight;
 
-    public override void Start()
+    public virtual void Start()
     {
         this.screenHeight = UnityEngine.Screen.height;
         // Uses the same 640-pixel reference. A 320-pixel screen gives 0.5, so an inset of 100x50
@@ -35,7 +35,7 @@ public class GUITextureFix : UnityEngine.MonoBehaviour
         UnityEngine.Object.Destroy(this);
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -54,7 +54,7 @@ public class GameInit : UnityEngine.MonoBehaviour
 
     private bool spawnitems;
 
-    public override void Start()
+    public virtual void Start()
     {
         GameInit.SavedSurvs = 0;
         GameInit.items = 0;
@@ -125,7 +125,7 @@ public class GameInit : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         var b = true;
         // colctmsn 1 starts the collect mission. spawnitems makes the five items spawn only once
@@ -248,6 +248,7 @@ public class GameInit : UnityEngine.MonoBehaviour
             // Every counter must be reset before LoadLevel, because the static values would
             // otherwise carry into the next run.
             SpawnEnemies.spawnedEnemies = 0;
+            FruitsCount.fruitCount = 0;
             UnityEngine.Application.LoadLevel("GmOverScn");
         }
         // b is always true, so this only checks that the main camera is enabled.
@@ -268,7 +269,7 @@ public class GameInit : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -10,7 +10,7 @@ public class GrenadeScr : UnityEngine.MonoBehaviour
 
     private float destr;
 
-    public override void OnCollisionEnter(UnityEngine.Collision collision)
+    public virtual void OnCollisionEnter(UnityEngine.Collision collision)
     {
         // The explosion sits at the first contact point, turned to face along the surface normal.
         var vector = collision.contacts[0];
@@ -26,7 +26,7 @@ public class GrenadeScr : UnityEngine.MonoBehaviour
         UnityEngine.Object.Destroy(this.gameObject, 5);
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -12,7 +12,7 @@ public class GunPickScr : UnityEngine.MonoBehaviour
 
     private float takedel;
 
-    public override void Start()
+    public virtual void Start()
     {
         this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
         // takedel starts at 0, so the first Update moves the pickup to y 2 anyway.
@@ -22,7 +22,7 @@ public class GunPickScr : UnityEngine.MonoBehaviour
         this.transform.position = vector;
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         // takedel falls by 2 per second. After a pickup it is set to 30, so the item stays hidden
         // at y -30 for about 14.5 seconds until it drops to 1.
@@ -60,7 +60,7 @@ public class GunPickScr : UnityEngine.MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

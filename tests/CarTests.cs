@@ -69,6 +69,8 @@ public class CarTests : SceneTest
     [InlineData(1, 6f, 6f)]
     [InlineData(2, 1f, 0.982f)]
     [InlineData(2, -0.5f, -0.5f)]
+    [InlineData(0, 1f, 0.886f)]
+    [InlineData(0, -0.5f, -0.486f)]
     public void CarScriptPedalsAccelerateWithinTheSpeedLimits(int pedal, float acceleration, float after)
     {
         var car = ParkedCarScript(null, null);
@@ -103,6 +105,9 @@ public class CarTests : SceneTest
         car.FRWheel.transform.localPosition = new Vector3(1, 1, 1.5f);
         Run(1);
         Near(100 * 0.02f, car.rigidbody.velocity.y);
+        CamSrc.carbtn = 2;
+        Run(1);
+        Near(-1.5f * 4 * 0.02f, car.FLWheel.motorTorque);
 
         Press();
         Assert.Equal((false, "CarTag", true, false, false), (CamSrc.PlinCar, car.gameObject.tag, player.active, car.audio.isPlaying, lights.enabled));
@@ -202,6 +207,7 @@ public class CarTests : SceneTest
         Assert.Equal(0f, car.frontWheel1.steerAngle);
         Press();
         AssertDriven(car, false);
+        Assert.Equal(0f, car.rearWheel1.motorTorque);
     }
 
     [Fact]

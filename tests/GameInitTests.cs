@@ -103,14 +103,14 @@ public class GameInitTests : SceneTest
         Begin();
         (SaveLoadScript.topkills, SaveLoadScript.topscore, SaveLoadScript.totalkills, SaveLoadScript.srvivors) = (5, 1000, 100, 3);
         (GameInit.Kills, GameInit.Score, GameInit.SavedSurvs, GameInit.Health) = (10, 500, 2, 0);
-        (CamSrc.PlinCar, CamSrc.carbtn, SpawnEnemies.spawnedEnemies) = (true, 1, 4);
+        (CamSrc.PlinCar, CamSrc.carbtn, SpawnEnemies.spawnedEnemies, FruitsCount.fruitCount) = (true, 1, 4, 2);
         PlayerPrefs.SetInt("tpscr", 0);
         Run(1);
         Assert.Equal((10, 10), (SaveLoadScript.topkills, PlayerPrefs.GetInt("tpkls")));
         Assert.Equal((1000, 0), (SaveLoadScript.topscore, PlayerPrefs.GetInt("tpscr")));
         Assert.Equal((110, 110, 5), (SaveLoadScript.totalkills, PlayerPrefs.GetInt("totkls"), SaveLoadScript.srvivors));
         Assert.Equal((100, 0, 0, 0, 0), (GameInit.Health, GameInit.Kills, GameInit.Score, GameInit.SavedSurvs, GameInit.gunAmmo));
-        Assert.Equal((false, 0, 0), (CamSrc.PlinCar, CamSrc.carbtn, SpawnEnemies.spawnedEnemies));
+        Assert.Equal((false, 0, 0, 0), (CamSrc.PlinCar, CamSrc.carbtn, SpawnEnemies.spawnedEnemies, FruitsCount.fruitCount));
         Assert.Equal("GmOverScn", Application.loadedLevelName);
         Assert.Null(GameObject.Find("GameInit"));
     }

@@ -126,24 +126,9 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
-    /// <summary>The engine calls a script's methods by name; these are the ones the scripts override.</summary>
+    /// <summary>The engine calls a script's methods by name; it declares none of them.</summary>
     public class MonoBehaviour : Behaviour
     {
-        public virtual void Start()
-        {
-        }
-
-        public virtual void Update()
-        {
-        }
-
-        public virtual void Main()
-        {
-        }
-
-        public virtual void OnCollisionEnter(Collision collision)
-        {
-        }
     }
 
     /// <summary>World position and rotation follow the parent chain.</summary>
@@ -186,6 +171,12 @@ namespace UnityEngine
         }
 
         public Vector3 up => rotation * Vector3.up;
+
+        public Vector3 eulerAngles
+        {
+            get => rotation.eulerAngles;
+            set => rotation = Quaternion.Euler(value.x, value.y, value.z);
+        }
 
         public Vector3 localEulerAngles
         {
