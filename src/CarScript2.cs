@@ -330,10 +330,10 @@ public class CarScript2 : MonoBehaviour
 			player.transform.localPosition = new Vector3(transform.position.x - 3, transform.position.y + 0.5f, transform.position.z);
 			CamSrc.refrsh = 1;
 			CamSrc.carspeed = 0;
-			var y = transform.rotation.y - 0.3f;
-			var rotation = player.transform.rotation;
+			var y = transform.eulerAngles.y - 0.3f;
+			var rotation = player.transform.eulerAngles;
 			rotation.y = y;
-			player.transform.rotation = rotation;
+			player.transform.eulerAngles = rotation;
 		}
 
 		Instantiate(ExlPref, transform.position, transform.rotation);
