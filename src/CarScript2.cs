@@ -54,8 +54,8 @@ public class CarScript2 : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		var num = Vector3.Distance(player.transform.position, transform.position);
-		if (!inCar && BtnAtk1.atck == 1 && num < enterDist)
+		var distance = Vector3.Distance(player.transform.position, transform.position);
+		if (!inCar && BtnAtk1.atck == 1 && distance < enterDist)
 		{
 			// Clearing the press here stops the exit block below from seeing atck == 1 in the same
 			// step and ejecting the player at once.
@@ -85,9 +85,8 @@ public class CarScript2 : MonoBehaviour
 			player.gameObject.SetActiveRecursively(true);
 			player.transform.localPosition = transform.Find("PlCarExit").transform.position;
 			// The player takes the exit's heading and keeps its x and z angles.
-			var y = transform.Find("PlCarExit").transform.eulerAngles.y;
 			var rotation = player.transform.eulerAngles;
-			rotation.y = y;
+			rotation.y = transform.Find("PlCarExit").transform.eulerAngles.y;
 			player.transform.eulerAngles = rotation;
 			CamSrc.refrsh = 1;
 			// Clear the driving inputs so no button state carries over into walking or the next
@@ -104,11 +103,11 @@ public class CarScript2 : MonoBehaviour
 		{
 			// currentSpeed still holds last step's value here because it is refreshed further
 			// down. One skid spawns per corpse within 4 units each step.
-			var gameObjectsWithTag = GameObject.FindGameObjectsWithTag("CorpsePar");
-			int j = 0, k = gameObjectsWithTag.Length;
+			var corpses = GameObject.FindGameObjectsWithTag("CorpsePar");
+			int j = 0, k = corpses.Length;
 			while (j < k) {
-				var num2 = Vector3.Distance(gameObjectsWithTag[j].transform.position, transform.position);
-				if (num2 < 4 && currentSpeed > 2)
+				var corpseDistance = Vector3.Distance(corpses[j].transform.position, transform.position);
+				if (corpseDistance < 4 && currentSpeed > 2)
 				{
 					Instantiate(BloodSkid, new Vector3(transform.position.x, 0.15f, transform.position.z), transform.rotation);
 				}
@@ -116,31 +115,31 @@ public class CarScript2 : MonoBehaviour
 			}
 
 			// Anti-roll: a wheel's travel runs from 0 (compressed) to 1 (extended), and an
-			// airborne wheel counts as 1. With left 0.2 and right 0.6, num5 = -40, which pushes
-			// the left side up by 40 and the right side down by 40.
-			var hit = default(WheelHit);
-			var num3 = 1f;
-			var num4 = 1f;
-			var groundHit = FLWheel.GetGroundHit(out hit);
-			if (groundHit)
+			// airborne wheel counts as 1. With left 0.2 and right 0.6, antiRollForce = -40, which
+			// pushes the left side up by 40 and the right side down by 40.
+			WheelHit hit;
+			var leftTravel = 1f;
+			var rightTravel = 1f;
+			var leftGrounded = FLWheel.GetGroundHit(out hit);
+			if (leftGrounded)
 			{
-				num3 = (-FLWheel.transform.InverseTransformPoint(hit.point).y - FLWheel.radius) /
+				leftTravel = (-FLWheel.transform.InverseTransformPoint(hit.point).y - FLWheel.radius) /
 				          FLWheel.suspensionDistance;
 			}
-			var groundHit2 = FRWheel.GetGroundHit(out hit);
-			if (groundHit2)
+			var rightGrounded = FRWheel.GetGroundHit(out hit);
+			if (rightGrounded)
 			{
-				num4 = (-FRWheel.transform.InverseTransformPoint(hit.point).y - FRWheel.radius) /
+				rightTravel = (-FRWheel.transform.InverseTransformPoint(hit.point).y - FRWheel.radius) /
 				          FRWheel.suspensionDistance;
 			}
-			var num5 = (num3 - num4) * AntiRoll;
-			if (groundHit)
+			var antiRollForce = (leftTravel - rightTravel) * AntiRoll;
+			if (leftGrounded)
 			{
-				rigidbody.AddForceAtPosition(FLWheel.transform.up * -num5, (FLWheel).transform.position);
+				rigidbody.AddForceAtPosition(FLWheel.transform.up * -antiRollForce, FLWheel.transform.position);
 			}
-			if (groundHit2)
+			if (rightGrounded)
 			{
-				rigidbody.AddForceAtPosition(FRWheel.transform.up * num5, (FRWheel).transform.position);
+				rigidbody.AddForceAtPosition(FRWheel.transform.up * antiRollForce, FRWheel.transform.position);
 			}
 
 			HlthBarScr.tempdamage = damage;
@@ -227,13 +226,13 @@ public class CarScript2 : MonoBehaviour
 			{
 				if (CamSrc.carlftrit == 4)
 				{
-					rotation = (1.5f - (currentSpeed / maxForwardSpeed)) * rotationSpeed * Time.deltaTime;
+					steerAngle = (1.5f - (currentSpeed / maxForwardSpeed)) * rotationSpeed * Time.deltaTime;
 					FLWheel.brakeTorque = 1000 * Time.deltaTime;
 					FRWheel.brakeTorque = 1000 * Time.deltaTime;
 				}
 				if (CamSrc.carlftrit == 3)
 				{
-					rotation = -(1.5f - (currentSpeed / maxForwardSpeed)) * rotationSpeed * Time.deltaTime;
+					steerAngle = -(1.5f - (currentSpeed / maxForwardSpeed)) * rotationSpeed * Time.deltaTime;
 					FLWheel.brakeTorque = 1000 * Time.deltaTime;
 					FRWheel.brakeTorque = 1000 * Time.deltaTime;
 				}
@@ -242,10 +241,10 @@ public class CarScript2 : MonoBehaviour
 			// place.
 			if (CamSrc.carlftrit == 0)
 			{
-				rotation = 0 * rotationSpeed * Time.deltaTime;
+				steerAngle = 0;
 			}
-			FLWheel.steerAngle = rotation;
-			FRWheel.steerAngle = rotation;
+			FLWheel.steerAngle = steerAngle;
+			FRWheel.steerAngle = steerAngle;
 		}
 
 		// This check runs for parked cars too, so explosions wreck them without a driver.
@@ -330,9 +329,8 @@ public class CarScript2 : MonoBehaviour
 			player.transform.localPosition = new Vector3(transform.position.x - 3, transform.position.y + 0.5f, transform.position.z);
 			CamSrc.refrsh = 1;
 			CamSrc.carspeed = 0;
-			var y = transform.eulerAngles.y - 0.3f;
 			var rotation = player.transform.eulerAngles;
-			rotation.y = y;
+			rotation.y = transform.eulerAngles.y - 0.3f;
 			player.transform.eulerAngles = rotation;
 		}
 
@@ -355,7 +353,7 @@ public class CarScript2 : MonoBehaviour
 	private GameObject CarCamera;
 	private GameObject player;
 	private float gas;
-	private float rotation;
+	private float steerAngle;
 	private float AntiRoll;
 	public float speed;
 	public float rotationSpeed;
