@@ -20,7 +20,6 @@ public class CarScript : MonoBehaviour {
        
     void Update()
     {
-    bool yv=true;
         float disttoplayer;
         disttoplayer=Vector3.Distance(player.transform.position, transform.position);
         // The press is consumed here, so the exit check below cannot fire on the same frame.
@@ -44,7 +43,7 @@ public class CarScript : MonoBehaviour {
         
 
         
-        if ((inCar==yv)&&(BtnAtk1.atck==1))
+        if (inCar&&(BtnAtk1.atck==1))
         {
             BtnAtk1.atck =0;
             inCar = false;
@@ -58,16 +57,13 @@ public class CarScript : MonoBehaviour {
             CarCamera.SetActiveRecursively(false);
             CamSrc.refrsh=1;
             
-            float Tq;
-            Tq=transform.eulerAngles.y-0.3f;
-            Vector3 A_Q;
-            A_Q=player.transform.eulerAngles;
-            A_Q.y=Tq;
-            player.transform.eulerAngles=A_Q; 
+            Vector3 rotation=player.transform.eulerAngles;
+            rotation.y=transform.eulerAngles.y-0.3f;
+            player.transform.eulerAngles=rotation;
             
         }
 
-        if (inCar==yv)
+        if (inCar)
         {
         // speed is a distance per frame, so the driving pace follows the frame rate.
         transform.Translate(0, 0, speed);
@@ -85,7 +81,7 @@ public class CarScript : MonoBehaviour {
 	void Start (){
 		fixtrnspd=turnSpeed;
 		
-        player = GameObject.FindGameObjectWithTag("Player") as GameObject;
+        player = GameObject.FindGameObjectWithTag("Player");
 	}
 
     /// <summary>

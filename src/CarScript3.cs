@@ -24,10 +24,10 @@ public class CarScript3 : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		var num = Vector3.Distance(player.transform.position, transform.position);
+		var distance = Vector3.Distance(player.transform.position, transform.position);
 		// The entry radius is fixed at 3. Clearing atck keeps the exit block below from firing in
 		// the same step.
-		if (!inCar && BtnAtk1.atck == 1 && num < 3)
+		if (!inCar && BtnAtk1.atck == 1 && distance < 3)
 		{
 			BtnAtk1.atck = 0;
 			inCar = true;
@@ -58,9 +58,8 @@ public class CarScript3 : MonoBehaviour
 			CamSrc.refrsh = 1;
 			// Let go of the inputs, so the empty car no longer drives or steers.
 			forward = back = steer = 0;
-			var y = transform.eulerAngles.y - 0.3f;
 			var rotation = player.transform.eulerAngles;
-			rotation.y = y;
+			rotation.y = transform.eulerAngles.y - 0.3f;
 			player.transform.eulerAngles = rotation;
 		}
 
@@ -174,14 +173,12 @@ public class CarScript3 : MonoBehaviour
 		}
 		frontWheel2.steerAngle = frontWheel1.steerAngle;
 		// The visible wheels turn half the collider angle.
-		var num2 = frontWheel1.steerAngle / 2;
 		var localEulerAngles = wheelFL.localEulerAngles;
-		localEulerAngles.y = num2;
+		localEulerAngles.y = frontWheel1.steerAngle / 2;
 		wheelFL.localEulerAngles = localEulerAngles;
-		var num3 = frontWheel2.steerAngle / 2;
-		var vector2 = wheelFR.localEulerAngles;
-		vector2.y = num3;
-		wheelFR.localEulerAngles = vector2;
+		localEulerAngles = wheelFR.localEulerAngles;
+		localEulerAngles.y = frontWheel2.steerAngle / 2;
+		wheelFR.localEulerAngles = localEulerAngles;
 	}
 
 	private bool inCar;
