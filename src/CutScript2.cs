@@ -12,9 +12,8 @@ public class CutScript2 : MonoBehaviour
 		{
 			Instantiate(PartPref1, transform.position, transform.rotation);
 			audio.Play();
-			var y = -30;
 			var position = transform.position;
-			position.y = y;
+			position.y = -30;
 			transform.position = position;
 			Destroy(gameObject, 2);
 		}

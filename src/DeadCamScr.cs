@@ -10,9 +10,8 @@ public class DeadCamScr : MonoBehaviour
 	public virtual void Update()
 	{
 		transform.Rotate(Vector3.up * Time.deltaTime * 30);
-		var y = transform.position.y + (5 * Time.deltaTime);
 		var position = transform.position;
-		position.y = y;
+		position.y += 5 * Time.deltaTime;
 		transform.position = position;
 	}
 }

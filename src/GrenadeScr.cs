@@ -13,16 +13,15 @@ public class GrenadeScr : UnityEngine.MonoBehaviour
     public virtual void OnCollisionEnter(UnityEngine.Collision collision)
     {
         // The explosion sits at the first contact point, turned to face along the surface normal.
-        var vector = collision.contacts[0];
-        var rot = UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, vector.normal);
-        UnityEngine.Object.Instantiate(this.explPrefab, vector.point, rot);
+        var contact = collision.contacts[0];
+        var rot = UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, contact.normal);
+        UnityEngine.Object.Instantiate(this.explPrefab, contact.point, rot);
         UnityEngine.Object.Instantiate(this.smokePrefab, this.transform.position, this.transform.rotation);
         // The grenade is dropped to y -90 out of view instead of being destroyed at once, and is
         // removed 5 seconds later.
-        var y = -90;
-        var vector2 = this.transform.position;
-        vector2.y = y;
-        this.transform.position = vector2;
+        var position = this.transform.position;
+        position.y = -90;
+        this.transform.position = position;
         UnityEngine.Object.Destroy(this.gameObject, 5);
     }
 

@@ -16,10 +16,9 @@ public class GunPickScr : UnityEngine.MonoBehaviour
     {
         this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
         // takedel starts at 0, so the first Update moves the pickup to y 2 anyway.
-        var num = 0.5f;
-        var vector = this.transform.position;
-        vector.y = num;
-        this.transform.position = vector;
+        var position = this.transform.position;
+        position.y = 0.5f;
+        this.transform.position = position;
     }
 
     public virtual void Update()
@@ -29,17 +28,15 @@ public class GunPickScr : UnityEngine.MonoBehaviour
         this.takedel -= 2 * UnityEngine.Time.deltaTime;
         if (this.takedel > 1)
         {
-            var num = -30;
-            var vector = this.transform.position;
-            vector.y = num;
-            this.transform.position = vector;
+            var position = this.transform.position;
+            position.y = -30;
+            this.transform.position = position;
         }
         else
         {
-            var num2 = 2;
-            var vector2 = this.transform.position;
-            vector2.y = num2;
-            this.transform.position = vector2;
+            var position = this.transform.position;
+            position.y = 2;
+            this.transform.position = position;
         }
         var distance = UnityEngine.Vector3.Distance(this.player.transform.position, this.transform.position);
         if (distance < 4)
