@@ -13,14 +13,10 @@ public class GUITextFix : UnityEngine.MonoBehaviour
         // 640 is the reference height. For example, a 1280-pixel screen gives ratio 2, turning
         // offset 10 into 20 and font 16 into 32.
         this.ratio = this.screenHeight / 640;
-        var ratio = this.guiText.pixelOffset.x * this.ratio;
         var vector = this.guiText.pixelOffset;
-        vector.x = ratio;
+        vector.x *= this.ratio;
+        vector.y *= this.ratio;
         this.guiText.pixelOffset = vector;
-        var num = this.guiText.pixelOffset.y * this.ratio;
-        var vector2 = this.guiText.pixelOffset;
-        vector2.y = num;
-        this.guiText.pixelOffset = vector2;
         this.guiText.fontSize = (int)(this.guiText.fontSize * this.ratio);
         // Removing the component keeps the scaling from being applied again.
         UnityEngine.Object.Destroy(this);
