@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -7,12 +6,11 @@ public class DrawCarFuel : MonoBehaviour
 {
 	public virtual void Update()
 	{
-		// Adding an int to an empty string turns it into text. The fuel value is static, so
-		// writers need no reference.
+		// The fuel value is static, so writers need no reference.
 		if (CamSrc.PlinCar == true)
 		{
 			guiText.enabled = true;
-			guiText.text = RuntimeServices.op_Addition(string.Empty, tempfuel);
+			guiText.text = tempfuel.ToString();
 		}
 		else
 		{

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -10,9 +9,9 @@ public class DrawMoneyScr : MonoBehaviour
 		// Mode 2 shows kills and score only. Every other mode adds a survivors line.
 		if(SaveLoadScript.modesel == 2)
 		{
-			guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Kills: ", GameInit.Kills), "\nScore: "), GameInit.Score);
+			guiText.text = "Kills: " + GameInit.Kills + "\nScore: " + GameInit.Score;
 		}
 		else
-		guiText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Kills: ", GameInit.Kills), "\nScore: "), GameInit.Score), "\nSurvivors: "), GameInit.SavedSurvs);
+		guiText.text = "Kills: " + GameInit.Kills + "\nScore: " + GameInit.Score + "\nSurvivors: " + GameInit.SavedSurvs;
 	}
 }

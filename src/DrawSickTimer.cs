@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -15,7 +14,7 @@ public class DrawSickTimer : MonoBehaviour
 		if (GameInit.colctmsn == 3)
 		{
 			guiText.enabled = true;
-			guiText.text = RuntimeServices.op_Addition(string.Empty, drtxt);
+			guiText.text = drtxt.ToString();
 		}
 		else
 		{
