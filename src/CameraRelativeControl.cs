@@ -213,8 +213,7 @@ public class CameraRelativeControl : MonoBehaviour
                     // Integer Range excludes the upper bound, so the yaw spread is -4 to 7
                     // degrees.
                     go.transform.Rotate(0, UnityEngine.Random.Range(-4,8),0);
-					GameObject go1=null;
-					go1=(GameObject) Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
+					Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
 
 	                PlayAudioClip(firesound,transform.position,1);
 	                timer=0.6f;
@@ -226,8 +225,7 @@ public class CameraRelativeControl : MonoBehaviour
                     GameObject go=null;
                     go=(GameObject) Instantiate(uziproj, GameObject.Find("shotpoint").transform.position , GameObject.Find("shotpoint").transform.rotation);
                     go.transform.Rotate(0, UnityEngine.Random.Range(-4,8),0);
-					GameObject go1=null;
-					go1=(GameObject) Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
+					Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
 	                PlayAudioClip(uzisound,transform.position,1);
 	                timer=0.15f;
 	                GameInit.gunAmmo--;
@@ -259,8 +257,7 @@ public class CameraRelativeControl : MonoBehaviour
                     GameObject go=null;
                     go=(GameObject) Instantiate(akproj, GameObject.Find("shotpoint").transform.position , GameObject.Find("shotpoint").transform.rotation);
                     go.transform.Rotate(0, UnityEngine.Random.Range(-4,8),0);
-					GameObject go1=null;
-					go1=(GameObject) Instantiate(fireproj, GameObject.Find("shotpoint").transform.position ,transform.rotation);
+					Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
 
 	                PlayAudioClip(aksound,transform.position,0.6f);
 	                timer=0.17f;
@@ -298,9 +295,7 @@ public class CameraRelativeControl : MonoBehaviour
 					go2.transform.Rotate(0, 6,0);
 					
 
-		            GameObject go3;
-					go3=null;
-					go3=(GameObject) Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
+					Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
 	                PlayAudioClip(shtgnsound,transform.position,0.8f);
 	                timer=1;
 	                GameInit.gunAmmo--;
@@ -308,17 +303,15 @@ public class CameraRelativeControl : MonoBehaviour
 
                 if (GameInit.selgun==6&&(GameInit.gunAmmo>0)&&(!(shotdist<=1.5f)) )
                 {
-                    GameObject go, go1;
+                    GameObject go;
                     go=null;
 
                     go=(GameObject) Instantiate(rpgproj, GameObject.Find("shotpoint").transform.position , GameObject.Find("shotpoint").transform.rotation);
                     go.transform.Rotate(0, UnityEngine.Random.Range(-4,8),0);
 					
-					(go.rigidbody).AddRelativeForce(new Vector3(0,0,3000));
+					go.rigidbody.AddRelativeForce(new Vector3(0,0,3000));
 					
-					GameObject go1z;
-					go1z=null;
-					go1z=(GameObject) Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
+					Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
 	                PlayAudioClip(rpgsound,transform.position,1);
 	                timer=1.5f;
 	                GameInit.gunAmmo--;
@@ -343,25 +336,23 @@ public class CameraRelativeControl : MonoBehaviour
 
                 if (GameInit.selgun==8&&(GameInit.gunAmmo>0)&&(!(shotdist<=1.5f)) )
                 {
-                    GameObject go,go1;
+                    GameObject go;
                     go=null;
 
                     go=(GameObject) Instantiate(grenproj, GameObject.Find("shotpoint").transform.position , GameObject.Find("shotpoint").transform.rotation);
 
 					
-					(go.rigidbody).AddRelativeForce(new Vector3(0,5000,6000));
+					go.rigidbody.AddRelativeForce(new Vector3(0,5000,6000));
 					PlayAudioClip(grnlnchsnd,transform.position,1);
 					
-					GameObject go1z;
-					go1z=null;
-					go1z=(GameObject) Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
+					Instantiate(fireproj, GameObject.Find("shotpoint").transform.position , transform.rotation);
 	                timer=1;
 	                GameInit.gunAmmo--;
                 }
 
                 if (GameInit.selgun==9&&(GameInit.gunAmmo>0)&&(!(shotdist<=1)) )
                 {
-                    GameObject go, go1;
+                    GameObject go;
                     go=null;
                     go=(GameObject) Instantiate(flameproj, GameObject.Find("shotpoint").transform.position , GameObject.Find("shotpoint").transform.rotation);
                     go.transform.Rotate(0, UnityEngine.Random.Range(-4,8),0);
