@@ -127,7 +127,6 @@ public class GameInit : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var b = true;
         // colctmsn 1 starts the collect mission. spawnitems makes the five items spawn only once
         // per scene, all at this object's position.
         if ((GameInit.colctmsn == 1) && (!this.spawnitems))
@@ -251,8 +250,7 @@ public class GameInit : UnityEngine.MonoBehaviour
             FruitsCount.fruitCount = 0;
             UnityEngine.Application.LoadLevel("GmOverScn");
         }
-        // b is always true, so this only checks that the main camera is enabled.
-        if (UnityEngine.Camera.main.enabled == b)
+        if (UnityEngine.Camera.main.enabled)
         {
             // Only the map half on the camera's side stays active. Camera x below -350 shows mapL,
             // otherwise mapR.
